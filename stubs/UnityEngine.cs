@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static readonly List<GameObject> objects = new List<GameObject> ();
 		static List<(double due, IEnumerator routine)> routines = new List<(double, IEnumerator)> ();
 		static double time;
-		static string pending;
+		internal static string pending;
 
 		public static void Load (string name)
 		{
@@ -73,8 +73,6 @@ namespace UnityEngine
 			if (routine.MoveNext ())
 				routines.Add ((time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), routine));
 		}
-
-		internal static void LoadAtEndOfFrame (string name) => pending = name;
 	}
 
 	public class Component
@@ -227,7 +225,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static void LoadLevel (string name) => Engine.LoadAtEndOfFrame (name);
+		public static void LoadLevel (string name) => Engine.pending = name;	// taken at the end of the frame
 	}
 
 	public static class PlayerPrefs
