@@ -177,7 +177,7 @@ namespace UnityEngine
 		public Collider collider;
 	}
 
-	// A box around its object's position; the host sets its size.
+	// A box of the given size (200 x 100 unless set) around its object's position.
 	public class Collider : Component
 	{
 		public Vector2 size = new Vector2 (200, 100);
