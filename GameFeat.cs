@@ -19,10 +19,9 @@ public class GameFeat : MonoBehaviour {
 		plugin.CallStatic("activateGF", activity, true, true, true);
 		plugin.CallStatic("initIconAd", activity);
 
-		int width = Screen.width;
 		// Integer division, so a 1080-px screen gives 135-px squares at x = 0, 135 … 945; any
 		// leftover pixels stay empty at the right.
-		int setW = width / 8;
+		int setW = Screen.width / 8;
 		plugin.CallStatic("setIconAd", activity, setW, setW, 0, 0);
 		plugin.CallStatic("setIconAd", activity, setW, setW, setW, 0);
 		plugin.CallStatic("setIconAd", activity, setW, setW, setW*2, 0);
