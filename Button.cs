@@ -13,9 +13,8 @@ public class Button : MonoBehaviour
 	public virtual void  Update ()
 	{
 		if (Input.GetMouseButtonDown (0)) {
-			var ray = new Ray ();
-			var hit = new RaycastHit ();
-			ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+			var ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+			RaycastHit hit;
 			if (Physics.Raycast (ray, out hit, 10000)) {
 				//ボタン動作
 				var name = hit.collider.gameObject.name;

@@ -78,8 +78,8 @@ public class GameController : MonoBehaviour
 	
 	public virtual void  Update ()
 	{
-		var ray = new Ray ();
-		var hit = new RaycastHit ();
+		Ray ray;
+		RaycastHit hit;
 		if (Input.GetMouseButtonDown (0)) {
 			ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			if (Physics.Raycast (ray, out hit, 10000)) {

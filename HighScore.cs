@@ -12,7 +12,6 @@ public class HighScore : MonoBehaviour
 		var HighScoreSize = 5;
 		var array = new UnityScript.Lang.Array (HighScoreSize);
 		var key = "HighScores";
-		GameObject ScoreNumGameObject = null;
 		if (PlayerPrefs.HasKey (key)) {
 			// Stored as a "|"-joined string of at most five entries. Without a saved table, all
 			// five slots show 0.
@@ -24,7 +23,7 @@ public class HighScore : MonoBehaviour
 		}
 		// Expects scene objects named ScoreNum1 to ScoreNum5, in rank order.
 		for (int i = 1; i<=HighScoreSize; i++) {
-			ScoreNumGameObject = GameObject.Find ("ScoreNum" + i);
+			var ScoreNumGameObject = GameObject.Find ("ScoreNum" + i);
 			((exSpriteFont)ScoreNumGameObject.GetComponent (typeof(exSpriteFont))).text = "" + System.Convert.ToInt32 (array [i - 1]) + "秒";
 		}
 	}
